@@ -1,0 +1,101 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+using Xunit;
+
+namespace MTunnel.Tests
+{
+    /// <summary>
+    /// Okno programu przeciw lokalnemu serwerowi OpenSSH z .ci/setup: 127.0.0.1:22 jest serwerem
+    /// i rejestratorem, 127.0.0.3:22 zrywa po 3 s połączenie bez kanałów.
+    /// </summary>
+    public class MainWindowTests
+    {
+        const string PASSWORD = "tunnel-test";
+        const int PF = 5555;
+
+        static MainWindow Open(string ip = "127.0.0.1", string port = "22", string server = "127.0.0.1",
+            string pf = "5555", string pass = PASSWORD)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            MainWindow window = new MainWindow();
+            window.Show();
+            Find<TextBox>(window, "ip_tb").Text = ip;
+            Find<TextBox>(window, "port_tb").Text = port;
+            Find<TextBox>(window, "ip2_tb").Text = server;
+            Find<TextBox>(window, "port2_tb").Text = pf;
+            Find<TextBox>(window, "pass_tb").Text = pass;
+            return window;
+        }
+
+        static T Find<T>(Form window, string name) where T : Control
+        {
+            return (T)window.Controls.Find(name, true).Single();
+        }
+
+        static bool Pump(Func<bool> until, int seconds = 20)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!until() && watch.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return until();
+        }
+
+        static void Press(MainWindow window, string info)
+        {
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            Assert.True(Pump(() => Find<Label>(window, "info_lb").Text == info), Find<Label>(window, "info_lb").Text);
+        }
+
+        /// <summary>
+        /// Łączy się z portem i zwraca początek tego, co przyszło ("" gdy port nie odpowiada)
+        /// </summary>
+        static string Banner(int port)
+        {
+            try
+            {
+                using (TcpClient client = new TcpClient("127.0.0.1", port))
+                {
+                    client.ReceiveTimeout = 5000;
+                    byte[] buffer = new byte[7];
+                    int read = client.GetStream().Read(buffer, 0, buffer.Length);
+                    return System.Text.Encoding.ASCII.GetString(buffer, 0, read);
+                }
+            }
+            catch (SocketException)
+            {
+                return "";
+            }
+        }
+
+        [Fact]
+        public void StartOpensTunnelToDataloggerAndStopEndsIt()
+        {
+            MainWindow window = Open();
+            Press(window, "Tunel jest aktywny ...");
+            Assert.Equal("SSH-2.0", Banner(PF));
+            Assert.Equal("Stop", Find<Button>(window, "tunnel_btn").Text);
+
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            Assert.Equal("Start", Find<Button>(window, "tunnel_btn").Text);
+            Assert.True(Find<TextBox>(window, "ip_tb").Enabled);
+            Assert.Equal("", Banner(PF));
+
+            Press(window, "Tunel jest aktywny ...");
+            Assert.Equal("SSH-2.0", Banner(PF));
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            window.Close();
+        }
+    }
+}
