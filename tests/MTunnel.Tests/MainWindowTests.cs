@@ -97,5 +97,95 @@ namespace MTunnel.Tests
             Find<Button>(window, "tunnel_btn").PerformClick();
             window.Close();
         }
+
+        [Theory]
+        [InlineData("port_tb", "abc", "WrongPort")]
+        [InlineData("port_tb", "65536", "WrongPort")]
+        [InlineData("port2_tb", "", "WrongDraterelPort")]
+        [InlineData("port2_tb", "0", "WrongDraterelPort")]
+        [InlineData("ip_tb", "rejestrator", "WrongIp")]
+        [InlineData("port_tb", "free", "NoDatalogerConnection")]
+        [InlineData("ip2_tb", "no-such-host.invalid", "WrongDraterelIP")]
+        [InlineData("ip2_tb", "127.0.0.2", "NoDraterelConnection")]
+        [InlineData("pass_tb", "wrong", "BadPassword")]
+        [InlineData("port2_tb", "22", "PortBusy")]
+        public void EachWrongInputOrFailureHasItsOwnState(string field, string value, string expected)
+        {
+            MainWindow window = Open();
+            if (value == "free")
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                value = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+                listener.Stop();
+            }
+            Find<TextBox>(window, field).Text = value;
+            DoWorkEventArgs e = new DoWorkEventArgs(null);
+            typeof(MainWindow).GetMethod("tunnel_bgw_DoWork", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(window, new object[] { null, e });
+            Assert.Equal(expected, e.Result.ToString());
+            window.Close();
+        }
+
+        [Fact]
+        public void WrongInputShowsMessageAndPinkFieldTurnsWhiteOnEdit()
+        {
+            MainWindow window = Open(port: "abc");
+            string caption = null;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window).ToList())
+                {
+                    caption = box.Text;
+                    box.Close();
+                }
+            };
+            closer.Start();
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            Assert.True(Pump(() => caption != null && Find<Button>(window, "tunnel_btn").Enabled));
+            closer.Stop();
+
+            Assert.Equal("port rejestratora", caption);
+            Assert.Equal(Color.Pink, Find<TextBox>(window, "port_tb").BackColor);
+            Assert.Equal("Start", Find<Button>(window, "tunnel_btn").Text);
+            Assert.False(Find<Label>(window, "info_lb").Visible);
+            Assert.True(Find<TextBox>(window, "port_tb").Enabled);
+            Find<TextBox>(window, "port_tb").Text = "22";
+            Assert.Equal(Color.White, Find<TextBox>(window, "port_tb").BackColor);
+            window.Close();
+        }
+
+        [Fact]
+        public void DroppedConnectionIsShownAndStartWorksAgain()
+        {
+            MainWindow window = Open(server: "127.0.0.3");
+            Press(window, "Tunel jest aktywny ...");
+            Assert.True(Pump(() => Find<Label>(window, "info_lb").Text == "Połączenie przerwane!"));
+            Assert.Equal("Start", Find<Button>(window, "tunnel_btn").Text);
+            Assert.True(Find<TextBox>(window, "ip2_tb").Enabled);
+
+            Find<TextBox>(window, "ip2_tb").Text = "127.0.0.1";
+            Press(window, "Tunel jest aktywny ...");
+            Assert.Equal("SSH-2.0", Banner(PF));
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            window.Close();
+        }
+
+        [Fact]
+        public void ClosingTheWindowEndsTheTunnel()
+        {
+            MainWindow idle = Open();
+            idle.Close();
+            Assert.True(idle.IsDisposed);
+
+            MainWindow window = Open();
+            Press(window, "Tunel jest aktywny ...");
+            Thread prober = (Thread)typeof(MainWindow).GetField("_connection_prober", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(window);
+            window.Close();
+            Assert.Equal("", Banner(PF));
+            Assert.True(prober.Join(5000));
+        }
     }
 }
