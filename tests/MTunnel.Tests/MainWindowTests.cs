@@ -22,17 +22,16 @@ namespace MTunnel.Tests
         const string PASSWORD = "tunnel-test";
         const int PF = 5555;
 
-        static MainWindow Open(string ip = "127.0.0.1", string port = "22", string server = "127.0.0.1",
-            string pf = "5555", string pass = PASSWORD)
+        static MainWindow Open(string port = "22", string server = "127.0.0.1")
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             MainWindow window = new MainWindow();
             window.Show();
-            Find<TextBox>(window, "ip_tb").Text = ip;
+            Find<TextBox>(window, "ip_tb").Text = "127.0.0.1";
             Find<TextBox>(window, "port_tb").Text = port;
             Find<TextBox>(window, "ip2_tb").Text = server;
-            Find<TextBox>(window, "port2_tb").Text = pf;
-            Find<TextBox>(window, "pass_tb").Text = pass;
+            Find<TextBox>(window, "port2_tb").Text = PF.ToString();
+            Find<TextBox>(window, "pass_tb").Text = PASSWORD;
             return window;
         }
 
