@@ -29,9 +29,10 @@ namespace MTunnel
         /// <returns></returns>
         public bool IsAvailable()
         {
+            Socket sock = null;
             try
             {
-                Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 sock.Connect(this._ip, this._port);
                 if (sock.Connected == true)
                 {
@@ -45,6 +46,8 @@ namespace MTunnel
             }
             catch
             {
+                if (sock != null)
+                    sock.Close();
                 return false;
             }
         }

@@ -357,7 +357,7 @@ namespace MTunnel
             if (panel.InvokeRequired)
             {
                 ChangePanelStateCallback d = new ChangePanelStateCallback(ChangePanelState);
-                this.Invoke(d, new object[] { panel, enabled });
+                this.BeginInvoke(d, new object[] { panel, enabled });
                 return;
             }
             foreach(Control c in panel.Controls)
@@ -378,7 +378,7 @@ namespace MTunnel
             if (button.InvokeRequired)
             {
                 ChangeButtonStateCallback d = new ChangeButtonStateCallback(ChangeButtonState);
-                this.Invoke(d, new object[] { button, enabled, text });
+                this.BeginInvoke(d, new object[] { button, enabled, text });
                 return;
             }
             button.Enabled = enabled;
@@ -399,7 +399,7 @@ namespace MTunnel
             if (label.InvokeRequired)
             {
                 UpdateLabelCallback d = new UpdateLabelCallback(UpdateLabel);
-                this.Invoke(d, new object[] { label, visible, text });
+                this.BeginInvoke(d, new object[] { label, visible, text });
                 return;
             }
             label.Text = text;

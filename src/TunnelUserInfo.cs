@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 using Tamir.SharpSsh.jsch;
 
@@ -16,7 +17,9 @@ namespace MTunnel
 
         public bool promptYesNo(String str)
         {
-            return true;
+            //klucz serwera nieznany lub zmieniony: decyduje użytkownik
+            return MessageBox.Show(str, "Łączenie z draterel.example", MessageBoxButtons.YesNo,
+                MessageBoxIcon.Warning) == DialogResult.Yes;
         }
 
         public string getPassphrase()

@@ -10,6 +10,7 @@ namespace Tamir.SharpSsh.jsch
 {
     public class Session
     {
+        JSch _jsch;
         string _user;
         string _host;
         int _port;
@@ -17,8 +18,9 @@ namespace Tamir.SharpSsh.jsch
         UserInfo _user_info;
         SshClient _client;
 
-        internal Session(string user, string host, int port)
+        internal Session(JSch jsch, string user, string host, int port)
         {
+            _jsch = jsch;
             _user = user;
             _host = host;
             _port = port;
@@ -54,10 +56,7 @@ namespace Tamir.SharpSsh.jsch
                     throw new Exception("Auth cancel");
                 }
                 SshClient client = new SshClient(_host, _port, _user, password);
-                client.HostKeyReceived += (sender, e) => e.CanTrust = _user_info != null
-                    && _user_info.promptYesNo("The authenticity of host '" + _host + "' can't be established.\n"
-                        + e.HostKeyName + " key fingerprint is " + BitConverter.ToString(e.FingerPrint).Replace('-', ':')
-                        + ".\nAre you sure you want to continue connecting?");
+                client.HostKeyReceived += (sender, e) => CheckHostKey(e);
                 try
                 {
                     client.Connect();
@@ -74,6 +73,26 @@ namespace Tamir.SharpSsh.jsch
                     client.Dispose();
                     throw;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Znany klucz przechodzi; nieznany lub zmieniony przechodzi tylko po "tak" z UserInfo i jest zapamiętany
+        /// </summary>
+        void CheckHostKey(HostKeyEventArgs e)
+        {
+            string host = _host + ":" + _port;
+            string fingerprint = e.HostKeyName + " " + BitConverter.ToString(e.FingerPrint).Replace('-', ':');
+            string known;
+            _jsch._host_keys.TryGetValue(host, out known);
+            e.CanTrust = fingerprint == known || _user_info != null && _user_info.promptYesNo(known == null
+                ? "The authenticity of host '" + host + "' can't be established.\n" + fingerprint
+                    + "\nAre you sure you want to continue connecting?"
+                : "WARNING: the host key of '" + host + "' has changed, someone may be eavesdropping.\n" + fingerprint
+                    + "\nDo you want to replace the old key with the new one?");
+            if (e.CanTrust)
+            {
+                _jsch._host_keys[host] = fingerprint;
             }
         }
 

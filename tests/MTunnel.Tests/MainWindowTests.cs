@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -22,11 +23,31 @@ namespace MTunnel.Tests
         const string PASSWORD = "tunnel-test";
         const int PF = 5555;
 
-        static MainWindow Open(string port = "22", string server = "127.0.0.1")
+        DialogResult _answer = DialogResult.Yes;
+        List<string> _captions = new List<string>();
+
+        /// <summary>
+        /// Okno z danymi testowymi; na każdy komunikat (też pytanie o klucz serwera) odpowiada _answer i zapisuje jego tytuł
+        /// </summary>
+        MainWindow Open(string port = "22", string server = "127.0.0.1")
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             MainWindow window = new MainWindow();
             window.Show();
+            List<Form> answered = new List<Form>();
+            System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 200 };
+            answerer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window && !answered.Contains(f)).ToList())
+                {
+                    DialogResult answer = _answer;
+                    answered.Add(box);
+                    _captions.Add(box.Text);
+                    box.BeginInvoke((Action)(() => box.DialogResult = answer));
+                }
+            };
+            window.FormClosed += (sender, e) => answerer.Dispose();
+            answerer.Start();
             Find<TextBox>(window, "ip_tb").Text = "127.0.0.1";
             Find<TextBox>(window, "port_tb").Text = port;
             Find<TextBox>(window, "ip2_tb").Text = server;
@@ -82,7 +103,15 @@ namespace MTunnel.Tests
         public void StartOpensTunnelToDataloggerAndStopEndsIt()
         {
             MainWindow window = Open();
+            _answer = DialogResult.No;
+            Find<Button>(window, "tunnel_btn").PerformClick();
+            Assert.True(Pump(() => _captions.Count == 2 && Find<Button>(window, "tunnel_btn").Enabled));
+            Assert.Equal("Start", Find<Button>(window, "tunnel_btn").Text);
+            Assert.Equal("", Banner(PF));
+
+            _answer = DialogResult.Yes;
             Press(window, "Tunel jest aktywny ...");
+            Assert.Equal(3, _captions.Count);
             Assert.Equal("SSH-2.0", Banner(PF));
             Assert.Equal("Stop", Find<Button>(window, "tunnel_btn").Text);
 
@@ -92,6 +121,7 @@ namespace MTunnel.Tests
             Assert.Equal("", Banner(PF));
 
             Press(window, "Tunel jest aktywny ...");
+            Assert.Equal(3, _captions.Count);
             Assert.Equal("SSH-2.0", Banner(PF));
             Find<Button>(window, "tunnel_btn").PerformClick();
             window.Close();
@@ -120,8 +150,10 @@ namespace MTunnel.Tests
             }
             Find<TextBox>(window, field).Text = value;
             DoWorkEventArgs e = new DoWorkEventArgs(null);
-            typeof(MainWindow).GetMethod("tunnel_bgw_DoWork", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(window, new object[] { null, e });
+            MethodInfo do_work = typeof(MainWindow).GetMethod("tunnel_bgw_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
+            Thread worker = new Thread(() => do_work.Invoke(window, new object[] { null, e }));
+            worker.Start();
+            Assert.True(Pump(() => !worker.IsAlive));
             Assert.Equal(expected, e.Result.ToString());
             window.Close();
         }
@@ -130,22 +162,10 @@ namespace MTunnel.Tests
         public void WrongInputShowsMessageAndPinkFieldTurnsWhiteOnEdit()
         {
             MainWindow window = Open(port: "abc");
-            string caption = null;
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-            closer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window).ToList())
-                {
-                    caption = box.Text;
-                    box.Close();
-                }
-            };
-            closer.Start();
             Find<Button>(window, "tunnel_btn").PerformClick();
-            Assert.True(Pump(() => caption != null && Find<Button>(window, "tunnel_btn").Enabled));
-            closer.Stop();
+            Assert.True(Pump(() => _captions.Count == 1 && Find<Button>(window, "tunnel_btn").Enabled));
 
-            Assert.Equal("port rejestratora", caption);
+            Assert.Equal("port rejestratora", _captions[0]);
             Assert.Equal(Color.Pink, Find<TextBox>(window, "port_tb").BackColor);
             Assert.Equal("Start", Find<Button>(window, "tunnel_btn").Text);
             Assert.False(Find<Label>(window, "info_lb").Visible);
